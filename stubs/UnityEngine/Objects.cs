@@ -135,8 +135,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-        public void Play() => isPlaying = true;
+        // Particles are the renderer's work, and there is no renderer here.
+        public void Play() { }
     }
 
     public class AudioSource : Component
