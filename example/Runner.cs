@@ -42,9 +42,8 @@ public static class Runner
             Press(arg, words.ElementAtOrDefault(2));
         else if (command == "key" && Enum.TryParse(arg, out KeyCode key))
         {
-            Engine.Key(key, true);
+            Engine.Key(key);
             Engine.Frame(frame);
-            Engine.Key(key, false);
             Engine.Frame(frame);
         }
         else if (command == "hit" && arg != null)

@@ -135,7 +135,7 @@ public class Player : MonoBehaviour
         }
         while (i < count)
         {
-            int roadNumber = Random.Range(0, grounds.Length - 1);
+            int roadNumber = Random.Range(0, grounds.Length);
             road = Instantiate(grounds[roadNumber]);
             road.gameObject.SetActive(true);
             road.transform.position = new Vector3(0, 0, nextZ);
@@ -282,7 +282,7 @@ public class Player : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyUp(KeyCode.RightArrow))
+        if (Input.GetKeyDown(KeyCode.RightArrow))
         {
             if (!isOnLine) return;
             if (isUp) return;

@@ -213,16 +213,20 @@ public class PlayerTests : Play
     }
 
     [Fact]
-    public void Road3_Road4_and_Road5_never_follow_one_another()
+    public void Any_ground_piece_comes_but_Road3_Road4_and_Road5_never_follow_one_another()
     {
         var apart = new[] { "Road3", "Road4", "Road5" };
+        var last = Script.grounds.Last().Code;
+        var seen = new HashSet<string>();
         for (var game = 0; game < 5; game++)
         {
             var codes = Roads.Select(r => r.Code).ToList();
+            seen.UnionWith(codes);
             for (var i = 1; i < codes.Count; i++)
                 Assert.False(apart.Contains(codes[i - 1]) && apart.Contains(codes[i]) && codes[i - 1] != codes[i], string.Join(" ", codes));
             Do("press RestartButtonPressed Game", "wait 0.05");
         }
+        Assert.Contains(last, seen);
     }
 
     [Fact]

@@ -21,8 +21,8 @@ namespace UnityEngine
         internal static string nextScene;
         internal static AsyncOperation loading;
         internal static float time;
-        internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static HashSet<KeyCode> nextDown = new HashSet<KeyCode>(), nextUp = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> down = new HashSet<KeyCode>();
+        static HashSet<KeyCode> nextDown = new HashSet<KeyCode>();
         static int frameCount;
         static readonly List<Routine> routines = new List<Routine>();
 
@@ -35,16 +35,14 @@ namespace UnityEngine
             public float until;
         }
 
-        /// <summary>Sets the key down or up for the next frame.</summary>
-        public static void Key(KeyCode key, bool isDown) => (isDown ? nextDown : nextUp).Add(key);
+        /// <summary>Sets the key down for the next frame.</summary>
+        public static void Key(KeyCode key) => nextDown.Add(key);
 
         public static void Frame(float seconds)
         {
             frameCount++;
             down = nextDown;
-            up = nextUp;
             nextDown = new HashSet<KeyCode>();
-            nextUp = new HashSet<KeyCode>();
             Time.smoothDeltaTime = seconds * Time.timeScale;
             time += Time.smoothDeltaTime;
 
@@ -152,7 +150,6 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) => Engine.down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => Engine.up.Contains(key);
     }
 
     /// <summary>Kept for the life of the process.</summary>
