@@ -35,7 +35,7 @@ public class Player : MonoBehaviour
     private int bestBoxScore;
     public float moveSpeed;
     private float relativeForceX = 350f;
-    private float upDownForceX = 120f;
+    private float upDownForce = 120f;
     private bool isUp;
     private string direction = string.Empty;
     private float playerZ;
@@ -307,14 +307,14 @@ public class Player : MonoBehaviour
             if (isUp) return;
             playerZ = transform.position.z;
             isUp = true;
-            transform.GetComponent<Rigidbody>().AddForce(0, upDownForceX, 0);
+            transform.GetComponent<Rigidbody>().AddForce(0, upDownForce, 0);
         }
 
         if (transform.position.y > 2.5f)
         {
             transform.GetComponent<Rigidbody>().velocity = Vector3.zero;
             transform.GetComponent<Rigidbody>().angularVelocity = Vector3.zero;
-            transform.GetComponent<Rigidbody>().AddForce(0, -upDownForceX, 0);
+            transform.GetComponent<Rigidbody>().AddForce(0, -upDownForce, 0);
 
         }
         if (transform.position.y < 0.529f)
@@ -495,7 +495,7 @@ public class Player : MonoBehaviour
         clickSound.GetComponent<AudioSource>().Play();
         if (isUp) return;
         isUp = true;
-        transform.GetComponent<Rigidbody>().AddForce(0, upDownForceX, 0);
+        transform.GetComponent<Rigidbody>().AddForce(0, upDownForce, 0);
     }
     public void PauseButtonPressed()
     {
