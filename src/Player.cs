@@ -61,55 +61,47 @@ public class Player : MonoBehaviour
         oldY = transform.position.y;
 
         Road road = null;
-        string lastCode = null;
         roads = new Queue<Road>();
         localWaves = new Queue<GameObject>();
 
         road = Instantiate(grounds[0]);
         road.gameObject.SetActive(true);
-        lastCode = road.Code;
         road.transform.position = new Vector3(0, 0, nextZ);
         nextZ += road.Size;
         roads.Enqueue(road);
 
         road = Instantiate(grounds[1]);
         road.gameObject.SetActive(true);
-        lastCode = road.Code;
         road.transform.position = new Vector3(0, 0, nextZ);
         nextZ += road.Size;
         roads.Enqueue(road);
 
         road = Instantiate(grounds[1]);
         road.gameObject.SetActive(true);
-        lastCode = road.Code;
         road.transform.position = new Vector3(0, 0, nextZ);
         nextZ += road.Size;
         roads.Enqueue(road);
 
         road = Instantiate(grounds[0]);
         road.gameObject.SetActive(true);
-        lastCode = road.Code;
         road.transform.position = new Vector3(0, 0, nextZ);
         nextZ += road.Size;
         roads.Enqueue(road);
 
         road = Instantiate(grounds[0]);
         road.gameObject.SetActive(true);
-        lastCode = road.Code;
         road.transform.position = new Vector3(0, 0, nextZ);
         nextZ += road.Size;
         roads.Enqueue(road);
 
         road = Instantiate(grounds[0]);
         road.gameObject.SetActive(true);
-        lastCode = road.Code;
         road.transform.position = new Vector3(0, 0, nextZ);
         nextZ += road.Size;
         roads.Enqueue(road);
 
         road = Instantiate(grounds[0]);
         road.gameObject.SetActive(true);
-        lastCode = road.Code;
         road.transform.position = new Vector3(0, 0, nextZ);
         nextZ += road.Size;
         roads.Enqueue(road);
